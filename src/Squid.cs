@@ -1,0 +1,53 @@
+using UnityEngine;
+
+public class Squid : MonoBehaviour 
+{	
+	// Use this for initialization
+	void Start ()
+	{
+		// Horizontal speed comes to half the game velocity, moving left. A velocity of 10 gives
+		// -5.
+		rigidbody2D.velocity = new Vector2(GameController.GetGameVelocity * -1f - GameController.GetGameVelocity * -1f / 2f, transform.position.y);
+		
+		float randomPosX = UnityEngine.Random.Range(-2.5f, 2.5f) * UnityEngine.Random.Range(-2.5f, 2.5f) / UnityEngine.Random.Range(-2.5f, 2.5f);
+		
+		// Spawns 8 units right of the camera, just off screen.
+		Vector3 newPos = new Vector3(Camera.main.transform.position.x + 8, randomPosX, transform.position.z);
+		
+		transform.position = newPos;
+		
+		if(this.gameObject.tag == "SquidSuper")
+		{
+			Animator squidSuper = this.gameObject.GetComponent<Animator>();
+			
+			squidSuper.Play("SquidSuper");
+		}
+		else if(this.gameObject.tag == "SquidBad")
+		{
+			Animator squidBad = this.gameObject.GetComponent<Animator>();
+			
+			squidBad.Play("SquidBad");
+		}
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+		// Squids halt while the player is dead or a level is changing.
+		if(!GameController.IsPlayerAlive || GameController.IsLevelChanging)
+		{
+			rigidbody2D.velocity = Vector2.zero;
+		}
+		
+		// Removed once 63 pixels past the left screen edge.
+		if(Camera.main.WorldToScreenPoint(transform.position).x < (-63))
+		{
+			Destroy(this.gameObject);
+		}
+	}
+	
+	void OnTriggerEnter2D(Collider2D other)
+	{
+		GameController.DoActionAfterCollision(collider2D, other);
+	}
+}
