@@ -202,6 +202,7 @@ public class GameTests
 		Assert.Equal(-8f, boss.rigidbody2D.velocity.x);
 		Assert.NotEqual(Convert.ToInt32(enemy.transform.position.y), Convert.ToInt32(boss.transform.position.y));
 		Assert.InRange(boss.transform.position.y, -3, 3);
+		Assert.Equal(boss.transform.position.y, GameController.LastEnemyYPosition);
 	}
 
 	[Fact]
@@ -249,9 +250,9 @@ public class GameTests
 		Assert.Equal(0, GameController.PlayerPoints);
 		Eat(Spawn("DoSquidSuper"));
 		Assert.Equal(1, GameController.PlayerPoints);
-		Assert.Equal(new[] { "10" }, Engine.Boxes);
 		GameObject enemy = Spawn("DoEnemy");
 		Eat(enemy);
+		Assert.Equal(new[] { "10" }, Engine.Boxes);
 		Assert.False(Alive(enemy));
 		Assert.True(GameController.IsPlayerAlive);
 		Run(10);
@@ -282,7 +283,10 @@ public class GameTests
 	{
 		Play("Level01");
 		Frame();
+		GameObject squid = Spawn("DoSquid");
 		Eat(Spawn("DoEnemy"));
+		Eat(squid);
+		Assert.Equal(0, GameController.PlayerPoints);
 		Assert.False(Find("GameMainCamera").audio.isPlaying);
 		Run(4.1f);
 		Assert.Equal("Level01", Application.loadedLevelName);
@@ -296,7 +300,7 @@ public class GameTests
 		Play("Level01");
 		Frame();
 		GameController.PlayerPoints = 9;
-		Eat(Spawn("DoSquid"));
+		Eat(Spawn("DoSquidSuper"));
 		Run(1.9f);
 		Assert.Equal("Level01", Application.loadedLevelName);
 		Run(0.2f);
@@ -305,6 +309,8 @@ public class GameTests
 		Click(400, 240);
 		Run(1.1f);
 		Assert.Equal("Level02", Application.loadedLevelName);
+		Assert.True(GameController.IsPlayerAlive);
+		Assert.False(GameController.IsPlayerSuper);
 	}
 
 	[Theory]
