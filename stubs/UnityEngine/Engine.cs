@@ -21,7 +21,7 @@ namespace UnityEngine
 			GameObject source = (GameObject)original;
 			GameObject copy = new GameObject(source.name + "(Clone)") { tag = source.tag };
 			copy.transform.position = source.transform.position;
-			foreach (Component component in source.components.Where(c => !(c is Transform)).ToList())
+			foreach (Component component in source.components.Where(c => !(c is Transform)))
 			{
 				Component clone = (Component)component.MemberwiseClone();
 				clone.gameObject = copy;

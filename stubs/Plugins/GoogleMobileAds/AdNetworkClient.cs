@@ -10,12 +10,12 @@ namespace GoogleMobileAds.Common
 	public class AdNetworkClient : IGoogleMobileAdsBannerClient, IGoogleMobileAdsInterstitialClient
 	{
 		public static bool NetworkDown;
-		private readonly Action<string> answered;
+		private readonly Action<bool> answered;
 		private readonly Action closed;
 		private string adUnitId;
 		private bool loaded;
 
-		public AdNetworkClient(Action<string> answered, Action closed)
+		public AdNetworkClient(Action<bool> answered, Action closed)
 		{
 			this.answered = answered;
 			this.closed = closed;
@@ -30,7 +30,7 @@ namespace GoogleMobileAds.Common
 			{
 				loaded = !NetworkDown;
 				Console.WriteLine("Ads: " + adUnitId + (loaded ? " loaded" : " failed to load"));
-				answered(loaded ? null : "Network Error");
+				answered(loaded);
 			});
 		}
 

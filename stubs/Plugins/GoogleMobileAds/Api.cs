@@ -20,7 +20,6 @@ namespace GoogleMobileAds.Api
 
 	public class AdFailedToLoadEventArgs : EventArgs
 	{
-		public string Message;
 	}
 
 	public class BannerView
@@ -31,12 +30,12 @@ namespace GoogleMobileAds.Api
 
 		public BannerView(string adUnitId, AdSize adSize, AdPosition position)
 		{
-			client = new AdNetworkClient(failure =>
+			client = new AdNetworkClient(loaded =>
 			{
-				if (failure == null)
+				if (loaded)
 					AdLoaded?.Invoke(this, EventArgs.Empty);
 				else
-					AdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = failure });
+					AdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs());
 			}, null);
 			client.CreateBannerView(adUnitId, adSize, position);
 		}
@@ -51,7 +50,7 @@ namespace GoogleMobileAds.Api
 
 		public InterstitialAd(string adUnitId)
 		{
-			client = new AdNetworkClient(failure => { }, () => AdClosed?.Invoke(this, EventArgs.Empty));
+			client = new AdNetworkClient(loaded => { }, () => AdClosed?.Invoke(this, EventArgs.Empty));
 			client.CreateInterstitialAd(adUnitId);
 		}
 
