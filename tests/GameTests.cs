@@ -325,28 +325,18 @@ public class GameTests
 		Assert.Equal(scene, Application.loadedLevelName);
 	}
 
-	[Fact]
-	public void Music_button_turns_the_music_off_and_on()
+	[Theory]
+	[InlineData(40, "music", "GameMainCamera")]
+	[InlineData(110, "sound", "Dolphy")]
+	public void Hud_buttons_turn_the_music_and_the_effects_off_and_on(float x, string button, string muted)
 	{
 		Play("Level01");
-		Click(40, 440);
+		Click(x, 440);
 		Frame();
-		Assert.Contains("music-off", Scenes.Screen());
-		Assert.True(Find("GameMainCamera").audio.mute);
-		Click(40, 440);
-		Assert.Contains("music-on", Scenes.Screen());
-	}
-
-	[Fact]
-	public void Sound_button_turns_the_effects_off_and_on()
-	{
-		Play("Level01");
-		Click(110, 440);
-		Frame();
-		Assert.Contains("sound-off", Scenes.Screen());
-		Assert.True(Find("Dolphy").audio.mute);
-		Click(110, 440);
-		Assert.Contains("sound-on", Scenes.Screen());
+		Assert.Contains(button + "-off", Scenes.Screen());
+		Assert.True(Find(muted).audio.mute);
+		Click(x, 440);
+		Assert.Contains(button + "-on", Scenes.Screen());
 	}
 
 	[Fact]
