@@ -41,7 +41,7 @@ public class DolphyPlayer : MonoBehaviour
 			{
 				if (Input.GetTouch(0).phase == TouchPhase.Began || Input.GetTouch(0).phase == TouchPhase.Stationary)
 				{
-					Vector3 touchPos = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
+					Vector3 touchPos = Input.GetTouch(0).position;
 					
 					GameObject hudSound = GameObject.Find("GameHudSound");
 					GameObject hudMusic = GameObject.Find("GameHudMusic");

@@ -8,11 +8,11 @@ public class Enemy : MonoBehaviour {
 		
 		if (rigidbody2D.name.Contains("Boss"))
 		{
-			rigidbody2D.velocity = new Vector2(GameController.GetGameVelocity * (-1) * 2, transform.position.y);
+			rigidbody2D.velocity = new Vector2(GameController.GetGameVelocity * (-1) * 2, 0);
 		}
 		else
 		{
-			rigidbody2D.velocity = new Vector2(GameController.GetGameVelocity * (-1), transform.position.y);
+			rigidbody2D.velocity = new Vector2(GameController.GetGameVelocity * (-1), 0);
 		}
 		
 		float randomY = 0;

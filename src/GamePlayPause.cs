@@ -26,7 +26,7 @@ public class GamePlayPause : MonoBehaviour
 		
 		if (Input.touchCount == 1)
 		{
-			Vector3 touchPos = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
+			Vector3 touchPos = Input.GetTouch(0).position;
 			if (guiTexture.HitTest(touchPos))
 			{
 				if (Input.GetTouch(0).phase == TouchPhase.Began)

@@ -22,6 +22,8 @@ public class GoogleAdsController : MonoBehaviour
         // exists or the last load failed.
         if(BannerView == null || BannerViewFailed)
         {
+            if(BannerView != null)
+                BannerView.Destroy();
             BannerView = new BannerView("YOUR_BANNER_AD_UNIT_ID", AdSize.SmartBanner, AdPosition.Bottom);
             AdRequest = new AdRequest.Builder().Build();
             BannerView.LoadAd(AdRequest);
@@ -55,6 +57,7 @@ public class GoogleAdsController : MonoBehaviour
     void InterstitialAd_AdClosed(object sender, EventArgs e)
     {
         AdRequestInterstitial = null;
+        InterstitialAd.Destroy();
         InterstitialAd = null;
     }
 

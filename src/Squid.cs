@@ -7,7 +7,7 @@ public class Squid : MonoBehaviour
 	{
 		// Horizontal speed comes to half the game velocity, moving left. A velocity of 10 gives
 		// -5.
-		rigidbody2D.velocity = new Vector2(GameController.GetGameVelocity * -1f - GameController.GetGameVelocity * -1f / 2f, transform.position.y);
+		rigidbody2D.velocity = new Vector2(GameController.GetGameVelocity * -1f - GameController.GetGameVelocity * -1f / 2f, 0);
 		
 		float randomPosX = UnityEngine.Random.Range(-2.5f, 2.5f) * UnityEngine.Random.Range(-2.5f, 2.5f) / UnityEngine.Random.Range(-2.5f, 2.5f);
 		

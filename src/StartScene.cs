@@ -37,7 +37,7 @@ public class StartScene : MonoBehaviour
 		{
 			if(Input.GetTouch(0).phase == TouchPhase.Began)
 			{
-				Vector3 touchPos = Camera.main.ScreenToWorldPoint((Vector3)Input.GetTouch(0).position);
+				Vector3 touchPos = (Vector3)Input.GetTouch(0).position;
 				
 				if(gtt.guiTexture.HitTest(touchPos))
 					LetsPlay();

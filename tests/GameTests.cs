@@ -46,9 +46,9 @@ public class GameTests
 		Frame();
 	}
 
-	private static void Touch(TouchPhase phase)
+	private static void Touch(TouchPhase phase, float x = 100, float y = 100)
 	{
-		Input.touches.Add(new UnityEngine.Touch { position = new Vector2(100, 100), phase = phase });
+		Input.touches.Add(new UnityEngine.Touch { position = new Vector2(x, y), phase = phase });
 		Frame();
 	}
 
@@ -337,6 +337,9 @@ public class GameTests
 		Assert.True(Find(muted).audio.mute);
 		Click(x, 440);
 		Assert.Contains(button + "-on", Scenes.Screen());
+		Touch(TouchPhase.Began, x, 440);
+		Assert.Contains(button + "-off", Scenes.Screen());
+		Assert.Equal(0, Find("Dolphy").rigidbody2D.velocity.y);
 	}
 
 	[Fact]
@@ -352,6 +355,8 @@ public class GameTests
 		Frame();
 		Assert.True(Time.time > time);
 		Assert.EndsWith("pause", Scenes.Screen());
+		Touch(TouchPhase.Began, 760, 440);
+		Assert.Equal(0, Time.timeScale);
 	}
 
 	[Fact]

@@ -22,12 +22,6 @@ namespace UnityEngine
 			Vector3 centre = transform.position;
 			return new Vector3((position.x - centre.x) * PixelsPerUnit + Screen.width / 2f, (position.y - centre.y) * PixelsPerUnit + Screen.height / 2f, position.z);
 		}
-
-		public Vector3 ScreenToWorldPoint(Vector3 position)
-		{
-			Vector3 centre = transform.position;
-			return new Vector3((position.x - Screen.width / 2f) / PixelsPerUnit + centre.x, (position.y - Screen.height / 2f) / PixelsPerUnit + centre.y, position.z);
-		}
 	}
 
 	public class Rigidbody2D : Component

@@ -41,6 +41,7 @@ namespace GoogleMobileAds.Api
 		}
 
 		public void LoadAd(AdRequest request) => client.LoadAd(request);
+		public void Destroy() => client.DestroyBannerView();
 	}
 
 	public class InterstitialAd
@@ -57,5 +58,6 @@ namespace GoogleMobileAds.Api
 		public void LoadAd(AdRequest request) => client.LoadAd(request);
 		public bool IsLoaded() => client.IsLoaded();
 		public void Show() => client.ShowInterstitial();
+		public void Destroy() => client.DestroyInterstitial();
 	}
 }
