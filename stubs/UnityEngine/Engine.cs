@@ -119,7 +119,6 @@ namespace UnityEngine
 	{
 		public static float timeScale = 1;
 		public static float time { get; internal set; }
-		public static float deltaTime { get; internal set; }
 	}
 
 	public static class Engine
@@ -161,13 +160,13 @@ namespace UnityEngine
 			List<Action> due = answers.ToList();
 			answers.Clear();
 			due.ForEach(a => a());
-			Time.deltaTime = seconds * Time.timeScale;
-			Time.time += Time.deltaTime;
+			float deltaTime = seconds * Time.timeScale;
+			Time.time += deltaTime;
 			foreach (MonoBehaviour behaviour in Behaviours().Where(started.Add))
 			{
 				Send(behaviour, "Start");
 			}
-			Move();
+			Move(deltaTime);
 			foreach (MonoBehaviour behaviour in Behaviours())
 			{
 				Send(behaviour, "Update");
@@ -207,11 +206,11 @@ namespace UnityEngine
 
 		private static List<MonoBehaviour> Behaviours() => Objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 
-		private static void Move()
+		private static void Move(float deltaTime)
 		{
 			foreach (Rigidbody2D body in Objects.Select(o => o.rigidbody2D).Where(b => b != null))
 			{
-				body.transform.position += (Vector3)(body.velocity * Time.deltaTime);
+				body.transform.position += (Vector3)(body.velocity * deltaTime);
 			}
 			List<Collider2D> colliders = Objects.Select(o => o.collider2D).Where(c => c != null).ToList();
 			for (int i = 0; i < colliders.Count; i++)
