@@ -9,10 +9,10 @@ public class Squid : MonoBehaviour
 		// -5.
 		rigidbody2D.velocity = new Vector2(GameController.GetGameVelocity * -1f - GameController.GetGameVelocity * -1f / 2f, 0);
 		
-		float randomPosX = UnityEngine.Random.Range(-2.5f, 2.5f) * UnityEngine.Random.Range(-2.5f, 2.5f) / UnityEngine.Random.Range(-2.5f, 2.5f);
+		float randomPosY = UnityEngine.Random.Range(-2.5f, 2.5f) * UnityEngine.Random.Range(-2.5f, 2.5f) / UnityEngine.Random.Range(-2.5f, 2.5f);
 		
 		// Spawns 8 units right of the camera, just off screen.
-		Vector3 newPos = new Vector3(Camera.main.transform.position.x + 8, randomPosX, transform.position.z);
+		Vector3 newPos = new Vector3(Camera.main.transform.position.x + 8, randomPosY, transform.position.z);
 		
 		transform.position = newPos;
 		
