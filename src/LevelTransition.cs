@@ -6,20 +6,20 @@ public class LevelTransition : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		GameObject gtx = GameObject.Find("GameNextLevel");
+		GameObject nextLevelText = GameObject.Find("GameNextLevel");
 		
-		if(gtx != null)
-			gtx.guiText.text = String.Format("Level {0:D2}", GameController.GetGameLevel);
+		if(nextLevelText != null)
+			nextLevelText.guiText.text = String.Format("Level {0:D2}", GameController.GetGameLevel);
 	}
 	
 	// Update is called once per frame
 	void Update () 
 	{
-		GameObject gtt = GameObject.Find("GameTapToPlay");
+		GameObject tapToPlay = GameObject.Find("GameTapToPlay");
 		
 		// The mouse is tested in screen space. A touch is checked only when the mouse misses, and
 		// only a single touch that just began.
-		if(gtt.guiTexture.HitTest(Input.mousePosition))
+		if(tapToPlay.guiTexture.HitTest(Input.mousePosition))
 		{
 			if(Input.GetMouseButtonDown(0))
 				LetsPlay();
@@ -30,7 +30,7 @@ public class LevelTransition : MonoBehaviour
 			{
 				Vector3 touchPos = (Vector3)Input.GetTouch(0).position;
 				
-				if(gtt.guiTexture.HitTest(touchPos))
+				if(tapToPlay.guiTexture.HitTest(touchPos))
 					LetsPlay();
 			}
 		}

@@ -26,9 +26,9 @@ public class StartScene : MonoBehaviour
 			Application.Quit();
 		}
 		
-		GameObject gtt = GameObject.Find("GameTapToPlay");
+		GameObject tapToPlay = GameObject.Find("GameTapToPlay");
 		
-		if(gtt.guiTexture.HitTest(Input.mousePosition))
+		if(tapToPlay.guiTexture.HitTest(Input.mousePosition))
 		{
 			if(Input.GetMouseButtonDown(0))
 				LetsPlay();
@@ -39,7 +39,7 @@ public class StartScene : MonoBehaviour
 			{
 				Vector3 touchPos = (Vector3)Input.GetTouch(0).position;
 				
-				if(gtt.guiTexture.HitTest(touchPos))
+				if(tapToPlay.guiTexture.HitTest(touchPos))
 					LetsPlay();
 			}
 		}
