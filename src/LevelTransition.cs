@@ -28,7 +28,7 @@ public class LevelTransition : MonoBehaviour
 		{
 			if(Input.GetTouch(0).phase == TouchPhase.Began)
 			{
-				Vector3 touchPos = (Vector3)Input.GetTouch(0).position;
+				Vector3 touchPos = Input.GetTouch(0).position;
 				
 				if(tapToPlay.guiTexture.HitTest(touchPos))
 					LetsPlay();
