@@ -20,8 +20,7 @@ public class Bubbles : MonoBehaviour
 		
 		rigidbody2D.AddForce(force);
 		
-		Vector2 worldToScreen; worldToScreen = Camera.main.WorldToScreenPoint(transform.position);
-		if(worldToScreen.y > Screen.height + 196)
+		if(Camera.main.WorldToScreenPoint(transform.position).y > Screen.height + 196)
 		{	
 			Destroy(gameObject);
 		}	

@@ -35,8 +35,7 @@ public class Enemy : MonoBehaviour {
 			rigidbody2D.velocity = Vector2.zero;
 		}
 		
-		Vector2 worldToScreen; worldToScreen = Camera.main.WorldToScreenPoint(transform.position);
-		if(worldToScreen.x < -190)
+		if(Camera.main.WorldToScreenPoint(transform.position).x < -190)
 		{	
 			Destroy(gameObject);
 		}

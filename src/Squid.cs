@@ -12,21 +12,15 @@ public class Squid : MonoBehaviour
 		float randomPosY = UnityEngine.Random.Range(-2.5f, 2.5f) * UnityEngine.Random.Range(-2.5f, 2.5f) / UnityEngine.Random.Range(-2.5f, 2.5f);
 		
 		// Spawns 8 units right of the camera, just off screen.
-		Vector3 newPos = new Vector3(Camera.main.transform.position.x + 8, randomPosY, transform.position.z);
-		
-		transform.position = newPos;
+		transform.position = new Vector3(Camera.main.transform.position.x + 8, randomPosY, transform.position.z);
 		
 		if(this.gameObject.tag == "SquidSuper")
 		{
-			Animator squidSuper = this.gameObject.GetComponent<Animator>();
-			
-			squidSuper.Play("SquidSuper");
+			this.gameObject.GetComponent<Animator>().Play("SquidSuper");
 		}
 		else if(this.gameObject.tag == "SquidBad")
 		{
-			Animator squidBad = this.gameObject.GetComponent<Animator>();
-			
-			squidBad.Play("SquidBad");
+			this.gameObject.GetComponent<Animator>().Play("SquidBad");
 		}
 	}
 	
