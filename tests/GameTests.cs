@@ -58,6 +58,16 @@ public class GameTests
 		Run(0.1f);
 	}
 
+	// The scene stays open for the given seconds, and the next one is open a little after.
+	private static void Opens(string scene, float stillOpenAfter)
+	{
+		string current = Application.loadedLevelName;
+		Run(stillOpenAfter);
+		Assert.Equal(current, Application.loadedLevelName);
+		Run(0.2f);
+		Assert.Equal(scene, Application.loadedLevelName);
+	}
+
 	private static GameObject Find(string name) => GameObject.Find(name);
 
 	// Has the level's spawner make one object, and runs its Start.
@@ -83,10 +93,7 @@ public class GameTests
 	public void Splash_opens_Start_after_two_seconds()
 	{
 		Play("Splash");
-		Run(1.9f);
-		Assert.Equal("Splash", Application.loadedLevelName);
-		Run(0.2f);
-		Assert.Equal("Start", Application.loadedLevelName);
+		Opens("Start", 1.9f);
 	}
 
 	[Fact]
@@ -98,10 +105,7 @@ public class GameTests
 		Assert.Equal("Start: Squids 007 | tap-to-play", Scenes.Screen());
 		Click(400, 240);
 		Assert.Equal(0, GameController.PlayerPoints);
-		Run(0.9f);
-		Assert.Equal("Start", Application.loadedLevelName);
-		Run(0.2f);
-		Assert.Equal("Level01", Application.loadedLevelName);
+		Opens("Level01", 0.9f);
 	}
 
 	[Fact]
@@ -288,10 +292,7 @@ public class GameTests
 		Eat(squid);
 		Assert.Equal(0, GameController.PlayerPoints);
 		Assert.False(Find("GameMainCamera").audio.isPlaying);
-		Run(4.1f);
-		Assert.Equal("Level01", Application.loadedLevelName);
-		Run(0.2f);
-		Assert.Equal("GameOver", Application.loadedLevelName);
+		Opens("GameOver", 4.1f);
 	}
 
 	[Fact]
@@ -301,9 +302,7 @@ public class GameTests
 		Frame();
 		GameController.PlayerPoints = 9;
 		Eat(Spawn("DoSquidSuper"));
-		Run(1.9f);
-		Assert.Equal("Level01", Application.loadedLevelName);
-		Run(0.2f);
+		Opens("LevelTransition", 1.9f);
 		Frame();
 		Assert.Equal("LevelTransition: Level 02 | tap-to-play", Scenes.Screen());
 		Click(400, 240);
